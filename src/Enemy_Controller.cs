@@ -179,6 +179,8 @@ public class Enemy_Controller : MonoBehaviour
 				break;
 		}
 		
+		Enemy_Texture();
+		
 		/* Setup the enemy's life */
 		Enemy_Life();
 		
@@ -204,11 +206,11 @@ public class Enemy_Controller : MonoBehaviour
 	{
 		// Head picks index 0 or 1. Body is indexed by EnemyType, so it needs an entry for each
 		// type.
-		Texture HeadTexture = GameManager.Instance.Head[UnityEngine.Random.Range(0,2)];
+		Texture HeadTexture = Game_Manager.Instance.Head[UnityEngine.Random.Range(0,2)];
 		Model.GetComponent<Renderer>().materials[0].SetTexture("_MainTex", HeadTexture);
 		DeadModel.GetComponent<Renderer>().materials[0].SetTexture("_MainTex", HeadTexture);
-		Model.GetComponent<Renderer>().materials[2].SetTexture("_MainTex", GameManager.Instance.Body[EnemyType]);
-		DeadModel.GetComponent<Renderer>().materials[2].SetTexture("_MainTex", GameManager.Instance.Body[EnemyType]);
+		Model.GetComponent<Renderer>().materials[2].SetTexture("_MainTex", Game_Manager.Instance.Body[EnemyType]);
+		DeadModel.GetComponent<Renderer>().materials[2].SetTexture("_MainTex", Game_Manager.Instance.Body[EnemyType]);
 	}
 	
 	

@@ -23,6 +23,10 @@ public class Game_Manager : MonoBehaviour {
 	public int[] TotalEnemies;
 	public bool FinishIt;
 
+	// Soldiers' textures: Head holds the two faces, Body one texture per enemy type.
+	public Texture[] Head;
+	public Texture[] Body;
+
 	// Use this for initialization
 	void Start () {
 		// Instance is only set here, so other scripts can use it only after this Start has run.
@@ -167,8 +171,6 @@ public class Game_Manager : MonoBehaviour {
 	{
 		
 		UI_Manager.Instance.GameOver ();
-
-		Time.timeScale = 0;
 	}
 
 	public void Call_Unity_Int()

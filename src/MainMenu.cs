@@ -221,8 +221,8 @@ public class MainMenu : MonoBehaviour {
 			Level_D_No.text = "0"+(PlayerPrefs.GetInt("UnlockedLevels",0)%5+1).ToString();
 			num=PlayerPrefs.GetInt("UnlockedLevels",0)%5+1;
 		}else{
-			Level_D_No.text = "5";
-			num=5;
+			Level_D_No.text = "01";
+			num=1;
 		}
 	}
 

@@ -31,8 +31,8 @@ public class NotificationsExample : MonoBehaviour {
         currentDate = System.DateTime.Now;
 
         // "sysString" must hold a long in the form made by DateTime.ToBinary, because it is read
-        // back with FromBinary.
-        temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+        // back with FromBinary. Until the first pause has saved it, the current time is read.
+        temp = Convert.ToInt64(PlayerPrefs.GetString("sysString", currentDate.ToBinary().ToString()));
 
         DateTime oldDate = DateTime.FromBinary(temp);
 
@@ -53,6 +53,7 @@ public class NotificationsExample : MonoBehaviour {
     void OnApplicationPause(bool PauseStatus) {
         if (PauseStatus) {
             Local();
+            PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
         }
         else {
             // Start is reused on resume to log the elapsed time again from the saved timestamp.
@@ -100,7 +101,7 @@ public class NotificationsExample : MonoBehaviour {
         SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder1);
         SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder2);
         SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder3);
-        SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder4);
+        LastNotificationId = SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder4);
 
     }
 

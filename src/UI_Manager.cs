@@ -236,9 +236,9 @@ public class UI_Manager : MonoBehaviour {
 
 		print (PlayerPrefs.GetInt ("UnlockedLevels", 0));
 		// A level is unlocked only when the highest unlocked level is finished, so replays unlock
-		// nothing. The cap keeps UnlockedLevels at or below 30. For example, UnlockedLevels 3 with
+		// nothing. The cap keeps UnlockedLevels at or below 29, the last level. For example, UnlockedLevels 3 with
 		// LevelNo 3 gives 4, while replaying LevelNo 1 leaves it at 3.
-		if (PlayerPrefs.GetInt ("UnlockedLevels", 0) <= 29) {
+		if (PlayerPrefs.GetInt ("UnlockedLevels", 0) < 29) {
 			if (PlayerPrefs.GetInt ("UnlockedLevels", 0) == PlayerPrefs.GetInt ("LevelNo", 0)) {
 				PlayerPrefs.SetInt ("UnlockedLevels", PlayerPrefs.GetInt ("UnlockedLevels", 0) + 1);
 

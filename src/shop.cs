@@ -554,6 +554,7 @@ public class shop : MonoBehaviour {
 	}
 	public void Weapons_ButtonCheck(int num){
 		CloseOther_Weapons ();
+		this.num = num;
 		Weapons [num].SetActive (true);
 		Btn_Sound ();
 	}
@@ -941,7 +942,7 @@ public class shop : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Uses the field num, which is never assigned within this class. It checks the stored coin
+	/// Uses the field num, the weapon page that Weapons_ButtonCheck shows. It checks the stored coin
 	/// total directly rather than the cached Cash, and charges no gold.
 	/// </summary>
 	public void Buy_Weapon(){
