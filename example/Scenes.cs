@@ -32,10 +32,18 @@ public static class Scenes
 
 	static GameObject Make(string name, Transform parent = null, bool active = true)
 	{
-		var go = new GameObject(name);
-		go.transform.parent = parent;
+		var go = Child(name, parent);
 		go.SetActive(active);
 		made.Add(go);
+		return go;
+	}
+
+	// A child stands where its parent stands, as in a prefab.
+	static GameObject Child(string name, Transform parent)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = Vector3.zero;
 		return go;
 	}
 
@@ -215,8 +223,7 @@ public static class Scenes
 			asset.name = name;
 			return asset;
 		}
-		var go = new GameObject(name);
-		go.transform.parent = owner;
+		GameObject go = Child(name, owner);
 		go.SetActive(false);
 		return type == typeof(GameObject) ? (object)go : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
 	}

@@ -37,13 +37,14 @@ public class vp_FPPlayerEventHandler : MonoBehaviour
 	void Awake() { Instance = this; }
 }
 
-public class vp_FPInput : MonoBehaviour
+// An engine-level component, so that a tap sent to the player by name reaches PlayerController alone.
+public class vp_FPInput : Behaviour
 {
 	public static vp_FPInput Instance;
 
-	vp_FPPlayerEventHandler Player { get { return GetComponent<vp_FPPlayerEventHandler>(); } }
+	public vp_FPInput() { Instance = this; }
 
-	void Awake() { Instance = this; }
+	vp_FPPlayerEventHandler Player { get { return GetComponent<vp_FPPlayerEventHandler>(); } }
 
 	public void Fire() { Player.Attack.Start(); }
 
