@@ -26,7 +26,7 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour, n
 	public static T Instance { get { return instance; } }
 }
 
-public enum GADBannerSize { BANNER, SMART_BANNER }
+public enum GADBannerSize { SMART_BANNER }
 
 public class GoogleMobileAdBanner
 {

@@ -104,12 +104,10 @@ namespace UnityEngine
 		public bool Play(string animation) { return true; }
 	}
 
-	/// <summary>No sound device: a source is "playing" from Play or PlayOneShot until Stop.</summary>
+	/// <summary>No sound device: a source is "playing" from PlayOneShot until Stop.</summary>
 	public class AudioSource : Behaviour
 	{
 		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
 
 		public void PlayOneShot(AudioClip clip) { isPlaying = true; }
 

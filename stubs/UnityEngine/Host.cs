@@ -330,8 +330,6 @@ namespace UnityEngine
 		{
 			if (c.waitingFor is WaitForSeconds) return Time.time >= c.resumeAt;
 			if (c.waitingFor is CustomYieldInstruction) return !((CustomYieldInstruction)c.waitingFor).keepWaiting;
-			if (c.waitingFor is Coroutine) return ((Coroutine)c.waitingFor).done;
-			if (c.waitingFor is AsyncOperation) return ((AsyncOperation)c.waitingFor).isDone;
 			return Time.frameCount >= c.resumeFrame;
 		}
 
