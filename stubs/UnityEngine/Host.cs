@@ -225,6 +225,7 @@ namespace UnityEngine
 		static void DestroyNow(GameObject go)
 		{
 			foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
+			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 			go.destroyed = true;
 			foreach (Component c in go.components) c.destroyed = true;
 		}
@@ -233,7 +234,7 @@ namespace UnityEngine
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			var map = new Dictionary<Object, Object>();
-			GameObject copy = CloneTree(original, map);
+			GameObject copy = CloneTree(original, null, map);
 			foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
 				for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -245,18 +246,18 @@ namespace UnityEngine
 			return copy;
 		}
 
-		static GameObject CloneTree(GameObject original, Dictionary<Object, Object> map)
+		static GameObject CloneTree(GameObject original, Transform parent, Dictionary<Object, Object> map)
 		{
 			var copy = new GameObject(original.name) { tag = original.tag };
 			copy.SetActive(original.activeSelf);
+			copy.transform.parent = parent;
 			copy.transform.localPosition = original.transform.localPosition;
 			copy.transform.localRotation = original.transform.localRotation;
 			map[original] = copy;
 			map[original.transform] = copy.transform;
 			foreach (Component c in original.components.Where(c => !(c is Transform)))
 				map[c] = copy.Attach((Component)Activator.CreateInstance(c.GetType()));
-			foreach (Transform child in original.transform.children)
-				CloneTree(child.gameObject, map).transform.parent = copy.transform;
+			foreach (Transform child in original.transform.children) CloneTree(child.gameObject, copy.transform, map);
 			return copy;
 		}
 
