@@ -18,6 +18,14 @@ public class LevelTests : Play
 
 	static Vector3 At(string name) { return Obj(name).transform.position; }
 
+	// A tank shell, once its collider is on, hits target at a point.
+	static void Shell(Vector3 at, string target)
+	{
+		Object.Instantiate(Obj("T-90").GetComponent<TankController>().TankBullet, at, Quaternion.identity);
+		Wait(0.04f);
+		Tap("collide Tank_Bullet(Clone) " + target);
+	}
+
 	[Fact]
 	public void Level_three_places_the_player_and_wakes_its_starting_group()
 	{
@@ -233,25 +241,17 @@ public class LevelTests : Play
 		Level(0);
 		Enemy_Controller far = Soldiers()[4];
 		far.transform.position = new Vector3(4, 0, 10);
-		GameObject shell = (GameObject)Object.Instantiate(Obj("T-90").GetComponent<TankController>().TankBullet, new Vector3(0, 0, 22), Quaternion.identity);
-		Wait(0.04f);
-		Tap("collide Tank_Bullet(Clone) OilDrum");
+		Shell(new Vector3(0, 0, 22), "OilDrum");
 		Assert.All(Soldiers().Take(4), s => Assert.True(s.Dead && s.Exploded));
 		Assert.False(far.Dead);
 		Assert.True(GameObject.Find("Explosion(Clone)") != null);
-		Assert.True(shell == null);
+		Assert.True(GameObject.Find("Tank_Bullet(Clone)") == null);
 		Wait(3.5f);
 		TankController tank = Obj("T-90").GetComponent<TankController>();
-		for (int i = 0; i < 2; i++)
-		{
-			Object.Instantiate(tank.TankBullet, At("T-90"), Quaternion.identity);
-			Wait(0.04f);
-			Tap("collide Tank_Bullet(Clone) T-90");
-		}
+		Shell(At("T-90"), "T-90");
+		Shell(At("T-90"), "T-90");
 		Assert.True(tank.Destroyed_Check);
-		Object.Instantiate(tank.TankBullet, At("Heli"), Quaternion.identity);
-		Wait(0.04f);
-		Tap("collide Tank_Bullet(Clone) Heli");
+		Shell(At("Heli"), "Heli");
 		Assert.False(Obj("Heli").GetComponent<Heli>().enabled);
 		Assert.Equal(6, Game_Manager.Instance.EnemyKilled);
 	}
@@ -260,9 +260,7 @@ public class LevelTests : Play
 	public void A_tank_on_its_way_takes_no_blast()
 	{
 		Level(0);
-		Object.Instantiate(Obj("T-90").GetComponent<TankController>().TankBullet, At("T-90"), Quaternion.identity);
-		Wait(0.04f);
-		Tap("collide Tank_Bullet(Clone) T-90");
+		Shell(At("T-90"), "T-90");
 		Tap("T-90 Dg 50");
 		Assert.False(Obj("T-90").GetComponent<TankController>().Destroyed_Check);
 	}
