@@ -90,15 +90,16 @@ namespace UnityEngine
 		public static void RegisterScene(int index, Action build) { scenes[index] = build; }
 
 		/// <summary>Every object, kept ones too, found by name or "a/b" path, active or not.</summary>
-		public static GameObject FindAny(string name)
+		public static GameObject FindAny(string name) { return Lookup(name, true) ?? Lookup(name, false); }
+
+		// By name, or by a "a/b" path that starts at a root object (at any object when inactive ones count too).
+		internal static GameObject Lookup(string name, bool activeOnly)
 		{
-			GameObject found = GameObject.Find(name);
-			if (found != null) return found;
-			string[] path = name.Split('/');
-			foreach (GameObject g in Scene().Where(g => g.name == path[0]))
+			string[] path = name.TrimStart('/').Split(new[] { '/' }, 2);
+			foreach (GameObject g in Scene().Where(g => g.name == path[0] && (path.Length == 1 || !activeOnly || g.transform.parent == null)))
 			{
-				Transform t = path.Length == 1 ? g.transform : g.transform.Find(string.Join("/", path.Skip(1)));
-				if (t != null) return t.gameObject;
+				Transform t = path.Length == 1 ? g.transform : g.transform.Find(path[1]);
+				if (t != null && (!activeOnly || t.gameObject.activeInHierarchy)) return t.gameObject;
 			}
 			return null;
 		}

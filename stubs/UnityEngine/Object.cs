@@ -113,20 +113,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains("/"))
-			{
-				string[] path = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject root in Host.Scene().Where(g => g.transform.parent == null && g.name == path[0]))
-				{
-					Transform t = root.transform.Find(path[1]);
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
-			return Host.Scene().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		}
+		public static GameObject Find(string name) { return Host.Lookup(name, true); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
@@ -265,7 +252,7 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
-				t = t.children.FirstOrDefault(c => c.gameObject.name == part && !c.destroyed);
+				t = t.children.FirstOrDefault(c => c.gameObject.name == part);
 				if (t == null) return null;
 			}
 			return t;
