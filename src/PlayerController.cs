@@ -80,7 +80,7 @@ public class PlayerController : MonoBehaviour {
 
         for (int i = 1; i <=6; i++)
         {
-            for (int J = 1; J <= PlayerInventory.UnitBankInstances[J].Count - 2; J++)
+            for (int J = 1; J < PlayerInventory.UnitBankInstances.Count - 2; J++)
             {
                 // A secondary bank is removed only when neither its index nor its ID equals the
                 // saved Secondary_Weapon. The index test reads it with default 0, the ID test with

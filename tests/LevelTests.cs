@@ -49,10 +49,10 @@ public class LevelTests : Play
 	[Fact]
 	public void Loadout_fills_the_banks_and_keeps_only_the_equipped_secondary()
 	{
-		Level(0, ("Secondary_Weapon", 3));
+		Level(0, ("GamePlayedForFirstTime", 1), ("Secondary_Weapon", 3), ("Grenades", 5), ("Missiles", 6));
 		vp_PlayerInventory inventory = Obj("Player").GetComponent<vp_PlayerInventory>();
 		Assert.Equal(new[] { 0, 3, 7, 8 }, inventory.UnitBankInstances.Select(b => b.ID));
-		Assert.Equal(new[] { 9, 27, 2, 2 }, inventory.UnitBankInstances.Select(b => b.Count));
+		Assert.Equal(new[] { 9, 27, 5, 6 }, inventory.UnitBankInstances.Select(b => b.Count));
 		Assert.Equal(new[] { 36, 96, 36, 108, 108, 120, 240 }, inventory.m_InternalUnitBanks.Select(b => b.Count));
 	}
 
