@@ -143,10 +143,10 @@ public class Game_Manager : MonoBehaviour {
 		if (EnemyKilled >= TotalEnemies [PlayerPrefs.GetInt ("LevelNo", 0)]) {
 			Invoke("LevelComplete",2);
 
-		}
-		GameStatus = 1;
-		if (GameObject.Find ("Timers")) {
-			Destroy (GameObject.Find ("Timers"));
+			GameStatus = 1;
+			if (GameObject.Find ("Timers")) {
+				Destroy (GameObject.Find ("Timers"));
+			}
 		}
 	}
 	public void LevelComplete()

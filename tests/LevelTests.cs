@@ -318,6 +318,7 @@ public class LevelTests : Play
 		Tap("T-90 Dg 50");
 		Tap("T-90 Dg 50");
 		Wait(2.1f);
+		Assert.True(GameObject.Find("Timers") != null);
 		Assert.False(Shown("UI_Manager/DarkScreen"));
 		Tap("Heli Dg 50");
 		Wait(2.1f);
@@ -327,6 +328,7 @@ public class LevelTests : Play
 		Assert.Equal(1, Pref("GamePlayedForFirstTime"));
 		Assert.Equal(1, Pref("GamePlayed"));
 		Assert.Equal("600", TextOf("UI_Manager/Scores_Text"));
+		Assert.True(GameObject.Find("Timers") == null);
 		Wait(2.5f);
 		Assert.True(Logged("[AdMob] banner shown"));
 		Assert.True(Shown("UI_Manager/GameCompete_GUI"));
