@@ -162,10 +162,16 @@ public class Heli : MonoBehaviour {
 	
 	public void Dg (int Damage){
 
-		Die ();
+		// Only a living helicopter takes damage, so a hit on the wreck counts no second kill.
+		if (Heli_Life > 0) {
+			Heli_Life -= Damage;
+			if (Heli_Life <= 0) {
+				Die ();
 
-		// Audio stops after the wreck is set up, so firing and engine sounds end with the kill.
-		gameObject.GetComponent<AudioSource> ().Stop ();
+				// Audio stops after the wreck is set up, so firing and engine sounds end with the kill.
+				gameObject.GetComponent<AudioSource> ().Stop ();
+			}
+		}
 
 	}
 	/// <summary>
@@ -184,7 +190,7 @@ public class Heli : MonoBehaviour {
 		
 		for (int a=0;a<=EnemyParts.Length-1;a++){
 			
-			EnemyParts[a].transform.root.parent=null;
+			EnemyParts[a].transform.parent=null;
 			
 			EnemyParts[a].AddComponent<Rigidbody>();
 

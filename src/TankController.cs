@@ -228,7 +228,7 @@ public class TankController : MonoBehaviour {
 		// clears the drag 0.2 s later so the parts drop. polySurface646 loses its old BoxCollider,
 		// and its new one is later shrunk to 0.01 × 0.015 × 0.06 with mass 100.
 		for (int i = 0; i <= EnemyParts.Length - 1; i++) {
-			EnemyParts [i].transform.root.parent = null;
+			EnemyParts [i].transform.parent = null;
 
 			EnemyParts [i].AddComponent<Rigidbody> ();
 

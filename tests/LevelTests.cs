@@ -209,7 +209,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void The_helicopter_flies_in_fires_its_gun_then_missiles_and_falls_on_a_hit()
+	public void The_helicopter_flies_in_fires_its_gun_then_missiles_and_falls_once_its_life_is_gone()
 	{
 		Level(0);
 		Tap("T-90 Dg 50");
@@ -227,9 +227,13 @@ public class LevelTests : Play
 		Assert.True(missile);
 		Tap("Heli Dg 1");
 		Heli heli = Obj("Heli").GetComponent<Heli>();
+		Assert.True(heli.enabled);
+		Tap("Heli Dg 49");
 		Assert.False(heli.enabled);
 		Assert.True(heli.Fire[0].activeSelf);
 		Assert.NotNull(heli.EnemyParts[0].GetComponent<Rigidbody>());
+		Assert.Equal(2, Game_Manager.Instance.EnemyKilled);
+		Tap("Heli Dg 50");
 		Assert.Equal(2, Game_Manager.Instance.EnemyKilled);
 		Wait(8.1f);
 		Assert.True(heli == null);
