@@ -244,7 +244,7 @@ public class Enemy_Controller : MonoBehaviour
 			if(Alert || EnemyDestination == 1 || EnemyDestination == 2 || EnemyDestination == 3)
 			{
 				/* SWITCH STATEMENT :::: Setup the navigation path / enemy behaviour controller */
-				base.StopCoroutine(Move());
+				base.StopCoroutine("Move");
 				Enemy_Anim.SetBool("MoveForward", false);
 				switch(EnemyDestination) 
 				{
@@ -322,7 +322,7 @@ public class Enemy_Controller : MonoBehaviour
 	void MovementWalk_Controller()
 	{
 		MoveFro = true;
-		StartCoroutine(Move());
+		StartCoroutine("Move");
 	}
 	
 	/// <summary>

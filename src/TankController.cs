@@ -61,7 +61,7 @@ public class TankController : MonoBehaviour {
 		if (Destroyed_Check == false) {
 
 			// The turret swap happens once, and Standby_Check then gates all aiming and firing.
-			if (Tank_Nav.remainingDistance < 1f && Standby_Check == false) {
+			if (!Tank_Nav.pathPending && Tank_Nav.remainingDistance < 1f && Standby_Check == false) {
 				FakeTurret.SetActive (false);
 				Turret.SetActive (true);
 				Standby_Check = true;
@@ -78,11 +78,11 @@ public class TankController : MonoBehaviour {
 					if (Lets_Fire == true || FirstTime == true) {
 						Lets_Fire = false;
                         FirstTime = false;
-						StartCoroutine (MG_Fire ());
+						StartCoroutine ("MG_Fire");
+						StopCoroutine ("Tank_Fire");
 					}
 				} else{
 					IamIn = false;
-					StopCoroutine (Tank_Fire ());
 
 					_direction1 = (Player.transform.position - MachineGun.transform.position).normalized;
 					_lookRotation1 = Quaternion.LookRotation (_direction1);
@@ -100,8 +100,8 @@ public class TankController : MonoBehaviour {
 
 					if (Lets_Fire == false || FirstTime == true) {
                         FirstTime = false;
-						StartCoroutine (Tank_Fire ());
-						StopCoroutine (MG_Fire ());
+						StartCoroutine ("Tank_Fire");
+						StopCoroutine ("MG_Fire");
 						Lets_Fire = true;
 					}
 				}
@@ -138,7 +138,7 @@ public class TankController : MonoBehaviour {
 				break;
 			}
 			if (Lets_Fire == true) {
-				StartCoroutine (Tank_Fire ());
+				StartCoroutine ("Tank_Fire");
 			}
 		}
 	}
@@ -167,7 +167,7 @@ public class TankController : MonoBehaviour {
 		}
 
 		if (Lets_Fire == false) {
-			StartCoroutine (MG_Fire ());
+			StartCoroutine ("MG_Fire");
 		}
 
 	}

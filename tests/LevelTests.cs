@@ -18,6 +18,14 @@ public class LevelTests : Play
 
 	static Vector3 At(string name) { return Obj(name).transform.position; }
 
+	// Counts the clones made of the prefabs it is put on.
+	class Made : MonoBehaviour
+	{
+		public static int Bullets, Shells;
+
+		void Awake() { if (name == "Bullet(Clone)") Bullets++; else Shells++; }
+	}
+
 	// A tank shell, once its collider is on, hits target at a point.
 	static void Shell(Vector3 at, string target)
 	{
@@ -190,6 +198,9 @@ public class LevelTests : Play
 	{
 		Level(0);
 		TankController tank = Obj("T-90").GetComponent<TankController>();
+		Assert.False(tank.Standby_Check || tank.Turret.activeSelf);
+		tank.Mg_Bullet.AddComponent<Made>();
+		tank.TankBullet.AddComponent<Made>();
 		Wait(3.5f);
 		Assert.True(tank.Standby_Check && tank.Turret.activeSelf && !tank.FakeTurret.activeSelf);
 		Wait(4.6f);
@@ -198,6 +209,17 @@ public class LevelTests : Play
 		Obj("Player").transform.position = new Vector3(10, 0, 35);
 		Wait(0.6f);
 		Assert.True(GameObject.Find("Bullet(Clone)") != null);
+		// Out and back within 0.5 s, later out again: one gun loop, then one cannon loop.
+		Obj("Player").transform.position = Vector3.zero;
+		Wait(0.1f);
+		Obj("Player").transform.position = new Vector3(10, 0, 35);
+		Made.Bullets = 0;
+		Wait(2.1f);
+		Assert.Equal(4, Made.Bullets);
+		Obj("Player").transform.position = Vector3.zero;
+		Made.Shells = 0;
+		Wait(9.1f);
+		Assert.Equal(2, Made.Shells);
 		Tap("T-90 Dg 50");
 		Assert.False(tank.Destroyed_Check);
 		Tap("T-90 Dg 50");

@@ -147,19 +147,27 @@ namespace UnityEngine
 
 	public struct RaycastHit { }
 
-	/// <summary>No navigation mesh: while enabled the agent walks straight to its destination and stops within stoppingDistance.</summary>
+	/// <summary>
+	/// No navigation mesh: while enabled the agent walks straight to its destination and stops within
+	/// stoppingDistance. Its first path is pending until the next frame, as Unity's navigation runs
+	/// after the scripts; until then the remaining distance reads 0.
+	/// </summary>
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f, stoppingDistance;
 		public Vector3 destination;
-		bool hasPath;
+		int pathFrame = -1;
+
+		bool hasPath { get { return pathFrame >= 0 && Time.frameCount > pathFrame; } }
+
+		public bool pathPending { get { return pathFrame >= 0 && !hasPath; } }
 
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
 
 		public bool SetDestination(Vector3 target)
 		{
 			destination = target;
-			hasPath = true;
+			if (pathFrame < 0) pathFrame = Time.frameCount;
 			return true;
 		}
 

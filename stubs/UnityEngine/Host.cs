@@ -35,6 +35,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string method;
 		internal bool done;
 		internal float resumeAt;
 		internal int resumeFrame;
@@ -323,9 +324,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, string method = null)
 		{
-			foreach (Coroutine c in coroutines.Where(c => c.owner == owner && (routine == null || c.routine == routine))) c.done = true;
+			foreach (Coroutine c in coroutines.Where(c => c.owner == owner && (routine == null || c.routine == routine) && (method == null || c.method == method))) c.done = true;
 		}
 
 		static bool Ready(Coroutine c)

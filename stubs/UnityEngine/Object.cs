@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -169,7 +170,17 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 
+		// Started by name, it can be stopped by name, as in Unity.
+		public Coroutine StartCoroutine(string methodName)
+		{
+			Coroutine c = StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+			c.method = methodName;
+			return c;
+		}
+
 		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, routine); }
+
+		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, null, methodName); }
 
 		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 
