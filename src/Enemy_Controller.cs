@@ -113,7 +113,7 @@ public class Enemy_Controller : MonoBehaviour
 				Life = 40;
 				BulletDamage = 0.05f;
 				AnimSpeed = 1;
-				PistolMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+				PistolMuzzleFlash = Own_MuzzleFlash();
 				PistolMuzzleFlash.SetActive(false);
 				break;
 				
@@ -144,7 +144,7 @@ public class Enemy_Controller : MonoBehaviour
 				
 				BulletDamage = 0.1f;
 				AnimSpeed = 0.8f;
-				RifleMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+				RifleMuzzleFlash = Own_MuzzleFlash();
 				RifleMuzzleFlash.SetActive(false);
 				break;
 				
@@ -159,7 +159,7 @@ public class Enemy_Controller : MonoBehaviour
 				Life = 60;
 				Fire = 2f;
 				BulletDamage = 0.125f;
-				RifleMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+				RifleMuzzleFlash = Own_MuzzleFlash();
 				RifleMuzzleFlash.SetActive(false);
 				break;
 				
@@ -174,7 +174,7 @@ public class Enemy_Controller : MonoBehaviour
 				Life = 60;
 				BulletDamage = 0.15f;
 				AnimSpeed = 1.2f;
-				RifleMuzzleFlash = GameObject.FindWithTag("Enemy_MuzzleFlash");
+				RifleMuzzleFlash = Own_MuzzleFlash();
 				RifleMuzzleFlash.SetActive(false);
 				break;
 		}
@@ -198,6 +198,20 @@ public class Enemy_Controller : MonoBehaviour
 		// AnimSpeed.
 		Enemy_Anim.speed = 0.85f;
 		
+	}
+	
+	
+	/* Finds the muzzle flash tagged Enemy_MuzzleFlash among this enemy's own children */
+	GameObject Own_MuzzleFlash()
+	{
+		foreach(Transform child in GetComponentsInChildren<Transform>(true))
+		{
+			if(child.tag == "Enemy_MuzzleFlash")
+			{
+				return child.gameObject;
+			}
+		}
+		return null;
 	}
 	
 	
@@ -267,7 +281,7 @@ public class Enemy_Controller : MonoBehaviour
 						{
 							Enemy_Behaviour();
 						}
-						if(!OnAlert)
+						if(!OnAlert && Des_Pos != null)
 						{
 							EnemySoldier_Nav.enabled = true;
 							EnemySoldier_Nav.SetDestination(Des_Pos.transform.position);

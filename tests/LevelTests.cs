@@ -168,6 +168,7 @@ public class LevelTests : Play
 	{
 		Level(0);
 		Soldiers()[2].gameObject.SendMessage("Call_Player_Rifle_Muzzle");
+		Assert.True(Soldiers()[2].transform.Find("MuzzleFlash").gameObject.activeSelf);
 		GameObject bullet = GameObject.FindWithTag("EnemyBullet");
 		Assert.Equal(0.1f, bullet.GetComponent<Bullet>().BulletDamage, 3);
 		Vector3 aim = bullet.transform.rotation * Vector3.forward, toPlayer = (At("Player/PlayerBody") - bullet.transform.position).normalized;

@@ -150,6 +150,14 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		{
+			var found = new List<T>();
+			if (includeInactive || gameObject.activeInHierarchy) found.AddRange(gameObject.GetComponents<T>());
+			foreach (Transform child in transform.children) found.AddRange(child.GetComponentsInChildren<T>(includeInactive));
+			return found.ToArray();
+		}
 	}
 
 	public class Behaviour : Component
