@@ -89,14 +89,15 @@ public class NotificationsExample : MonoBehaviour {
         builder = new AndroidNotificationBuilder(1, "Elite Army Killer", "Soldier! Return and Get 250 Cash!", 5);
         // Delays are 1, 3, 5 and 7 days in seconds (86400 = 24 × 3600), each with a larger reward.
         builder1 = new AndroidNotificationBuilder(1, "Elite Army Killer", "Soldier! Return and Get 250 Cash!", 86400);
-        builder2 = new AndroidNotificationBuilder(1, "Elite Army Killer", "Soldier! Return and Get 750 Cash!", 259200);
-        builder3 = new AndroidNotificationBuilder(1, "Elite Army Killer", "Soldier! Return and Get 1000 Cash and 3 Golds!", 432000);
-        builder4 = new AndroidNotificationBuilder(1, "Elite Army Killer", "Soldier! Return and Get 1500 Cash and 5 Golds!", 604800);
+        builder2 = new AndroidNotificationBuilder(2, "Elite Army Killer", "Soldier! Return and Get 750 Cash!", 259200);
+        builder3 = new AndroidNotificationBuilder(3, "Elite Army Killer", "Soldier! Return and Get 1000 Cash and 3 Golds!", 432000);
+        builder4 = new AndroidNotificationBuilder(4, "Elite Army Killer", "Soldier! Return and Get 1500 Cash and 5 Golds!", 604800);
 
-        // Icon, sound and vibration are set only on this builder.
-        builder.SetIconName("notification_icon_name");
-        builder.SetSoundName("notification_sound_name");
-        builder.SetVibration(true);
+        foreach (AndroidNotificationBuilder reminder in new[] { builder, builder1, builder2, builder3, builder4 }) {
+            reminder.SetIconName("notification_icon_name");
+            reminder.SetSoundName("notification_sound_name");
+            reminder.SetVibration(true);
+        }
 
         SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder1);
         SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(builder2);
@@ -116,7 +117,10 @@ public class NotificationsExample : MonoBehaviour {
 
 
     private void CanselLocal() {
-        SA_Singleton<AndroidNotificationManager>.instance.CancelLocalNotification(LastNotificationId, true);
+        // The reminders have the ids 1 to LastNotificationId.
+        for (int id = 1; id <= LastNotificationId; id++) {
+            SA_Singleton<AndroidNotificationManager>.instance.CancelLocalNotification(id, true);
+        }
     }
 
     private void CancelAll() {

@@ -130,6 +130,8 @@ public class AndroidNotificationManager : SA_Singleton<AndroidNotificationManage
 
 	public int ScheduleLocalNotification(AndroidNotificationBuilder builder)
 	{
+		// A notification with the same id replaces the one waiting, as on the phone.
+		Scheduled.RemoveAll(n => n.Id == builder.Id);
 		Scheduled.Add(builder);
 		Debug.Log("[Notifications] #" + builder.Id + " in " + builder.Time + " s: " + builder.Message);
 		return builder.Id;
