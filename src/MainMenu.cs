@@ -300,8 +300,7 @@ public class MainMenu : MonoBehaviour {
 		PlayerPrefs.SetInt("Music", 1);
 		Music_Btns[1].SetActive(false);
 		Music_Btns[0].SetActive(true);
-		// PlayOneShot plays the clip once and ignores the source's loop setting.
-		gameObject.GetComponent<AudioSource> ().PlayOneShot (MainMenuMusic);
+		gameObject.GetComponent<AudioSource> ().Play ();
 		Btn_Sound ();
 	}	
 	public void Sound_OnBtn(){

@@ -109,6 +109,8 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 
+		public void Play() { isPlaying = true; }
+
 		public void PlayOneShot(AudioClip clip) { isPlaying = true; }
 
 		public void Stop() { isPlaying = false; }
