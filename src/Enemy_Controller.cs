@@ -649,6 +649,11 @@ public class Enemy_Controller : MonoBehaviour
 	/* Called when enemy died */
 	public void Die()
 	{
+		// A blast can reach a soldier that is already dead; it dies, and counts, only once.
+		if(DieCheck)
+		{
+			return;
+		}
 		DeadBody.SetActive(true);
 		// Disabling this script stops FixedUpdate, so no further behaviour runs after death.
 		gameObject.GetComponent<Enemy_Controller>().enabled = false;

@@ -298,10 +298,12 @@ public class LevelTests : Play
 		Level(0);
 		Enemy_Controller far = Soldiers()[4];
 		far.transform.position = new Vector3(4, 0, 30);
+		Kill(Soldiers()[0]);
 		Tap("OilDrum Explode");
 		Assert.False(Obj("OilDrum").GetComponent<MeshRenderer>().enabled);
 		Wait(0.3f);
 		Assert.All(Soldiers().Take(4), s => Assert.True(s.Dead && s.Exploded));
+		Assert.Equal(4, Game_Manager.Instance.EnemyKilled);
 		Assert.False(far.Dead);
 		Wait(1.1f);
 		Assert.True(GameObject.Find("OilDrum") == null);
