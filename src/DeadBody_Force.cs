@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Pushes the ragdoll away from the player once, on Start. Enemy must be assigned before this runs,
@@ -15,10 +14,6 @@ public class DeadBody_Force : MonoBehaviour
 	public GameObject Enemy;
 
 	Animator Anim;
-	
-	
-	/* defines variables used in the script */
-	static Dictionary<string, int> px;
 	
 	
 	/* script's internal events */
