@@ -258,7 +258,7 @@ public class Enemy_Controller : MonoBehaviour
 			if(Alert || EnemyDestination == 1 || EnemyDestination == 2 || EnemyDestination == 3)
 			{
 				/* SWITCH STATEMENT :::: Setup the navigation path / enemy behaviour controller */
-				base.StopCoroutine("Move");
+				StopCoroutine("Move");
 				Enemy_Anim.SetBool("MoveForward", false);
 				switch(EnemyDestination) 
 				{
