@@ -81,10 +81,10 @@ public class MainMenu : MonoBehaviour {
 	bool GM_Check;
 	public GameObject Levels,LevelNo_Selection,Locked,WeaponLock;
 	/// <summary>
-	/// num is the level's position inside the current five-level mission, from 1 to 5. num2 tracks
-	/// how many steps the cursor has moved onto locked levels.
+	/// Level_InMission is the level's position inside the current five-level mission, from 1 to 5.
+	/// Locked_Steps tracks how many steps the cursor has moved onto locked levels.
 	/// </summary>
-	int num=1,num2,Level_NumIncreased;
+	int Level_InMission=1,Locked_Steps,Level_NumIncreased;
 
 	// Levels_Details
 	string[] Descriptions={ "600                     2",
@@ -139,7 +139,7 @@ public class MainMenu : MonoBehaviour {
 		PlayOff_Btn [0].SetActive (false);
 		L_NO = level;
 		Level_NumIncreased = level;
-		num2 = 0;
+		Locked_Steps = 0;
 	}
 
 	public void Store_Btn(){
@@ -219,10 +219,10 @@ public class MainMenu : MonoBehaviour {
 		Level = PlayerPrefs.GetInt ("UnlockedLevels", 0);
 		if(PlayerPrefs.GetInt("UnlockedLevels",0)%5 != 0){				
 			Level_D_No.text = "0"+(PlayerPrefs.GetInt("UnlockedLevels",0)%5+1).ToString();
-			num=PlayerPrefs.GetInt("UnlockedLevels",0)%5+1;
+			Level_InMission=PlayerPrefs.GetInt("UnlockedLevels",0)%5+1;
 		}else{
 			Level_D_No.text = "01";
-			num=1;
+			Level_InMission=1;
 		}
 	}
 
@@ -384,8 +384,8 @@ public class MainMenu : MonoBehaviour {
 	void Active_OtherlS_Details(){
 		LevelNo_Selection.SetActive(true);
 		Level_NumIncreased = 0;
-		num=1;
-		Level_D_No.text="0"+num;
+		Level_InMission=1;
+		Level_D_No.text="0"+Level_InMission;
 	}
 
 	public void GameMode_Play(){
@@ -424,24 +424,24 @@ public class MainMenu : MonoBehaviour {
 	public void Buttons_LR(string ButtonName){
 		switch (ButtonName) {			
 		case "Left":
-			if(num > 1){
-				num -= 1;
-				Level_D_No.text="0"+num;
-				if(LevelNum+num-1 > L_NO){
+			if(Level_InMission > 1){
+				Level_InMission -= 1;
+				Level_D_No.text="0"+Level_InMission;
+				if(LevelNum+Level_InMission-1 > L_NO){
 					Level_Description.text="Locked                Locked";
 					PlayOff_Btn [0].SetActive (true);
-					if(num2>=0){
-						num2-=1;}
-				}else if(Level_NumIncreased == 0 && num2<=0){
+					if(Locked_Steps>=0){
+						Locked_Steps-=1;}
+				}else if(Level_NumIncreased == 0 && Locked_Steps<=0){
 					// Reads index L_NO - 1, so L_NO must be at least 1 on this path.
 					Level_Description.text=Descriptions[L_NO-1];
 					Level = L_NO -1;
 					PlayOff_Btn [0].SetActive (false);
-				}else if(num2 == 1){
+				}else if(Locked_Steps == 1){
 					Level_Description.text=Descriptions[Level];
 					PlayOff_Btn [0].SetActive (false);
-					num2=0;
-				}else if(num2<=0){
+					Locked_Steps=0;
+				}else if(Locked_Steps<=0){
 					Level_Description.text=Descriptions[Level_NumIncreased-1];
 					Level_NumIncreased = Level-1;
 					Level = Level_NumIncreased;
@@ -449,15 +449,15 @@ public class MainMenu : MonoBehaviour {
 			}	
 			break;	
 		case "Right":
-			if(num < 5){
-				num += 1;
-				Level_D_No.text="0"+num;
-				if(LevelNum+num-1 > L_NO){
+			if(Level_InMission < 5){
+				Level_InMission += 1;
+				Level_D_No.text="0"+Level_InMission;
+				if(LevelNum+Level_InMission-1 > L_NO){
 					Level_Description.text="Locked                Locked";
 					PlayOff_Btn [0].SetActive (true);
-					if(num2<4){
-						num2+=1;}
-				}else if(num <= 5){
+					if(Locked_Steps<4){
+						Locked_Steps+=1;}
+				}else if(Level_InMission <= 5){
 					Level_Description.text=Descriptions[Level+1];
 					Level_NumIncreased = Level+1;
 					Level = Level_NumIncreased;
@@ -467,7 +467,7 @@ public class MainMenu : MonoBehaviour {
 		}
 				
 		Btn_Sound ();
-		// Saved after every press, even when num was already at its limit and nothing moved.
+		// Saved after every press, even when the position was already at its limit and nothing moved.
 		PlayerPrefs.SetInt("LevelNo", Level);
 		print (PlayerPrefs.GetInt("LevelNo"));
 	}                
@@ -504,7 +504,7 @@ public class MainMenu : MonoBehaviour {
 		CloseAll_Back_Btns();
 		Back_Btns[0].SetActive(true);
 		MissionSelection_Controller();
-		num=1;
+		Level_InMission=1;
 		Btn_Sound ();
 	}
 	/// <summary>
