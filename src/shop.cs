@@ -23,7 +23,7 @@ public class shop : MonoBehaviour {
 	public GameObject LoadingScreen,AlreadyEquip_PopUp,PackageBtns,Loading_Circle;
 	public int btnSelected;
 	public bool StopBanner;
-	private int num,count;
+	private int Weapon_Page,count;
 	public GameObject[] Weapons,Weapon_Equpped,Equip_Weapon,LR_Btns;
 	public Text[] Equipped_Others;
 
@@ -554,7 +554,7 @@ public class shop : MonoBehaviour {
 	}
 	public void Weapons_ButtonCheck(int num){
 		CloseOther_Weapons ();
-		this.num = num;
+		Weapon_Page = num;
 		Weapons [num].SetActive (true);
 		Btn_Sound ();
 	}
@@ -942,17 +942,17 @@ public class shop : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Uses the field num, the weapon page that Weapons_ButtonCheck shows. It checks the stored coin
+	/// Acts on Weapon_Page, the weapon page that Weapons_ButtonCheck shows. It checks the stored coin
 	/// total directly rather than the cached Cash, and charges no gold.
 	/// </summary>
 	public void Buy_Weapon(){
-		switch (num) {
+		switch (Weapon_Page) {
 		case 0:
 			if (PlayerPrefs.GetInt ("TotalCoins", 0) >= 1500) {
 				PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins", 0) - 1500);
 				PlayerPrefs.SetInt ("Pistol", 1);
-				Weapons[num].transform.FindChild ("Buy").gameObject.SetActive (false);
-				Weapon_Equpped [num].SetActive (true);
+				Weapons[Weapon_Page].transform.FindChild ("Buy").gameObject.SetActive (false);
+				Weapon_Equpped [Weapon_Page].SetActive (true);
 				for (int a = 0; a <= 1; a++) {
 					LR_Btns [a].SetActive (true);
 				}
@@ -971,8 +971,8 @@ public class shop : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("TotalCoins", 0) >= 4500) {
 				PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins", 0) - 4500);
 				PlayerPrefs.SetInt ("M4", 1);
-				Weapons[num].transform.FindChild ("Buy").gameObject.SetActive (false);
-				Equip_Weapon [num].SetActive (true);
+				Weapons[Weapon_Page].transform.FindChild ("Buy").gameObject.SetActive (false);
+				Equip_Weapon [Weapon_Page].SetActive (true);
 				Purchased ();
 			} else {
 				Warning_PopUp.SetActive (true);
@@ -983,8 +983,8 @@ public class shop : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("TotalCoins", 0) >= 18000) {
 				PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins", 0) - 18000);
 				PlayerPrefs.SetInt ("AK", 1);
-				Weapons[num].transform.FindChild ("Buy").gameObject.SetActive (false);
-				Equip_Weapon [num].SetActive (true);
+				Weapons[Weapon_Page].transform.FindChild ("Buy").gameObject.SetActive (false);
+				Equip_Weapon [Weapon_Page].SetActive (true);
 				Purchased ();
 			} else {
 				Warning_PopUp.SetActive (true);
@@ -995,8 +995,8 @@ public class shop : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("TotalCoins", 0) >= 29575) {
 				PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins", 0) - 29575);
 				PlayerPrefs.SetInt ("AKC", 1);
-				Weapons[num].transform.FindChild ("Buy").gameObject.SetActive (false);
-				Equip_Weapon [num].SetActive (true);
+				Weapons[Weapon_Page].transform.FindChild ("Buy").gameObject.SetActive (false);
+				Equip_Weapon [Weapon_Page].SetActive (true);
 				Purchased ();
 			} else {
 				Warning_PopUp.SetActive (true);
@@ -1007,8 +1007,8 @@ public class shop : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("TotalCoins", 0) >= 66000) {
 				PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins", 0) - 66000);
 				PlayerPrefs.SetInt ("MG", 1);
-				Weapons[num].transform.FindChild ("Buy").gameObject.SetActive (false);
-				Equip_Weapon [num].SetActive (true);
+				Weapons[Weapon_Page].transform.FindChild ("Buy").gameObject.SetActive (false);
+				Equip_Weapon [Weapon_Page].SetActive (true);
 				Purchased ();
 			} else {
 				Warning_PopUp.SetActive (true);
@@ -1022,10 +1022,10 @@ public class shop : MonoBehaviour {
 	}
 
 	public void Equip_Secondary_Weapon(){
-		switch (num) {
+		switch (Weapon_Page) {
 
 		case 1:
-			Weapon_Equpped [num].SetActive (true);
+			Weapon_Equpped [Weapon_Page].SetActive (true);
 			PlayerPrefs.SetInt ("Secondary_Weapon", 1);
 			if (PlayerPrefs.GetInt ("FirstTime", 0) < 2) {
 				PlayerPrefs.SetInt ("FirstTime", PlayerPrefs.GetInt ("FirstTime", 0) + 1);
@@ -1041,7 +1041,7 @@ public class shop : MonoBehaviour {
 			break;
 
 		case 2:
-			Weapon_Equpped [num].SetActive (true);
+			Weapon_Equpped [Weapon_Page].SetActive (true);
 			PlayerPrefs.SetInt ("Secondary_Weapon", 2);
 			if (PlayerPrefs.GetInt ("FirstTime", 0) < 2) {
 				PlayerPrefs.SetInt ("FirstTime", PlayerPrefs.GetInt ("FirstTime", 0) + 1);
@@ -1053,7 +1053,7 @@ public class shop : MonoBehaviour {
 			break;
 
 		case 3:
-			Weapon_Equpped [num].SetActive (true);
+			Weapon_Equpped [Weapon_Page].SetActive (true);
 			PlayerPrefs.SetInt ("Secondary_Weapon", 3);
 			if (PlayerPrefs.GetInt ("FirstTime", 0) < 2) {
 				PlayerPrefs.SetInt ("FirstTime", PlayerPrefs.GetInt ("FirstTime", 0) + 1);
@@ -1065,7 +1065,7 @@ public class shop : MonoBehaviour {
 			break;
 
 		case 4:
-			Weapon_Equpped [num].SetActive (true);
+			Weapon_Equpped [Weapon_Page].SetActive (true);
 			PlayerPrefs.SetInt ("Secondary_Weapon", 4);
 			if (PlayerPrefs.GetInt ("FirstTime", 0) < 2) {
 				PlayerPrefs.SetInt ("FirstTime", PlayerPrefs.GetInt ("FirstTime", 0) + 1);
@@ -1085,11 +1085,11 @@ public class shop : MonoBehaviour {
 	/// marker is hidden and the equip button is shown.
 	/// </summary>
 	public void Close_OtherEquipped(){
-		if (PlayerPrefs.GetInt ("Secondary_Weapon", 0) == num) {
-			Weapon_Equpped [num].SetActive (true);
+		if (PlayerPrefs.GetInt ("Secondary_Weapon", 0) == Weapon_Page) {
+			Weapon_Equpped [Weapon_Page].SetActive (true);
 		} else {
-			Weapon_Equpped [num].SetActive (false);
-			Equip_Weapon [num].SetActive (true);
+			Weapon_Equpped [Weapon_Page].SetActive (false);
+			Equip_Weapon [Weapon_Page].SetActive (true);
 		}
 	}
 
