@@ -19,7 +19,7 @@ public class Heli : MonoBehaviour {
 	bool Fire_Check;
 	public AudioClip MG_Sound;
 	public AudioClip C_Sound;
-	int num;
+	int Attack_Phase;
 
 
 	int Turn=2;
@@ -130,28 +130,28 @@ public class Heli : MonoBehaviour {
 		yield return new WaitForSeconds (Random.Range (8, 12));
 	
 		StopAllCoroutines ();
-		if (num == 0) {
+		if (Attack_Phase == 0) {
 			StartCoroutine (Heli_Fire());
-			num = 1;
+			Attack_Phase = 1;
 			Turn = Random.Range (0, 2);
 			
 			T_Num = 8;
 
-		} else if (num == 1) {
+		} else if (Attack_Phase == 1) {
 
-			num = 2;
+			Attack_Phase = 2;
 		
 			T_Num = 4;
-		} else if (num == 2) {
+		} else if (Attack_Phase == 2) {
 			StartCoroutine (Heli_MissileFire());
-			num = 3;
+			Attack_Phase = 3;
 		
 			T_Num = 12;
 		
 			
 		} else {
 
-			num = 0;
+			Attack_Phase = 0;
 		
 			T_Num = 4;
 		}
