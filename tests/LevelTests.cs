@@ -420,13 +420,13 @@ public class LevelTests : Play
 		Assert.False(Shown("UI_Manager/MissionDescription"));
 		Game_Manager level = Game_Manager.Instance;
 		Tap("UI_Manager Restart_Btn");
-		Wait(0.02f);
+		Wait(Host.FrameTime);
 		Assert.True(Game_Manager.Instance != null && Game_Manager.Instance != level);
 		Tap("UI_Manager Home_Btn");
 		Assert.True(Shown("MainMenu/Menu"));
 		Scenes.Open(1);
 		Tap("UI_Manager Next_Btn");
-		Wait(0.02f);
+		Wait(Host.FrameTime);
 		Assert.True(Shown("MainMenu/LevelSelection"));
 	}
 }
